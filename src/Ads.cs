@@ -46,6 +46,7 @@ public class Ads : MonoBehaviour {
 	/// requested straight away.
 	/// </summary>
 	public void HandleRewardBasedVideoClosed(object sender, EventArgs args) {
+		PlayerRManager.player.setCoins (PlayerRManager.player.coins+5000);
 		if (Application.loadedLevel == 0) {
 			ShowMessage.msg.showMsg ("Get 5000 Coins!");
 			Store.storeScript.UpdateStore ();

@@ -366,11 +366,11 @@ public class Store : MonoBehaviour {
 	//商店面板基本按钮响应
 	public void ShopBtnResponse(){
         // Both buttons open the same rewarded ad.
-        if ("CoinsButton".Equals(BtnClick.btnName))
+        if ("CoinsButton".Equals(BtnClick.btnname))
         {
             UnityAds.unityads.ShowRewordAds();
         }
-        else if ("WatchAdButton".Equals(BtnClick.btnName))
+        else if ("WatchAdButton".Equals(BtnClick.btnname))
         {
             UnityAds.unityads.ShowRewordAds();
         }

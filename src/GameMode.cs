@@ -1,0 +1,3 @@
+public enum GameMode {
+	SniperMode, BreakBomb, HostageRescue, CompetitiveMode, KnifeMode, ZombieMode, EliteMode
+}

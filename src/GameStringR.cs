@@ -1,0 +1,3 @@
+public class GameStringR {
+	public const string cantBuyBullet = "Buy this weapon before its clips!";
+}
