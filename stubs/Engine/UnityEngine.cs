@@ -17,6 +17,10 @@ namespace UnityEngine
     {
         public virtual string name { get; set; }
 
+        /// <summary>The first component of that type on an active object, or null.</summary>
+        public static Object FindObjectOfType(Type type) =>
+            EngineLoop.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+
         public static void DontDestroyOnLoad(Object target) {
             ((GameObject)target).persistent = true;
         }
