@@ -67,7 +67,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public readonly List<Transform> children = new List<Transform>();
+        internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Transform parent { get; private set; }
 
@@ -295,7 +295,6 @@ namespace UnityEngine
         public static Color green => new Color(0, 1, 0, 1);
         public static Color red => new Color(1, 0, 0, 1);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     /// <summary>A real HTTP request (POST when data is given), through the standard proxy setting.</summary>
