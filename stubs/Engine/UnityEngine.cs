@@ -88,10 +88,14 @@ namespace UnityEngine
             EngineLoop.invokes.Add((this, Time.time + time, methodName));
         }
 
-        /// <summary>Runs the routine up to its first yield at once, the rest in later frames.</summary>
+        /// <summary>Runs the routine up to its first yield at once, the rest in later frames; like Unity, an exception is logged and ends that routine only.</summary>
         public void StartCoroutine(IEnumerator routine) {
-            if (routine.MoveNext()) {
-                EngineLoop.routines.Add((this, routine));
+            try {
+                if (routine.MoveNext()) {
+                    EngineLoop.routines.Add((this, routine));
+                }
+            } catch (Exception e) {
+                Debug.LogError(e);
             }
         }
 
