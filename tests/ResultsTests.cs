@@ -88,6 +88,8 @@ public class ResultsTests
         Assert.Equal(2, GangsterManagerS.curSelectLevel);
         Assert.Contains("Scene loaded: map1", Game.Run("click OverUI.ResponseQOverBtn RestartBtn", "wait 0.1"));
         Assert.Equal(1, GangsterManagerS.curSelectLevel);
+        Game.Run("round ZombieMode 1 4 win 0 4 1 10 9 0", "wait 1.1", "click OverUI.ResponseQOverBtn RestartBtn", "wait 0.1");
+        Assert.Equal(4, ZombieQModeManager.curSelectLevel);
         Game.Run("round SniperMode 1 1 win 0 4 1 10 9 100", "wait 1.1");
         string o = Game.Run("click OverUI.ResponseQOverBtn RateBtn", "click OverUI.ResponseQOverBtn ShareBtn", "click OverUI.ResponseQOverBtn RankBtn",
             "click OverUI.ResponseQOverBtn MoreBtn", "click OverUI.ResponseQOverBtn Game1", "click OverUI.ResponseQOverBtn Game2", "click OverUI.ResponseQOverBtn FreeCoins");
