@@ -253,6 +253,7 @@ public class PlayerR {
     /// </summary>
     public void setETJ(bool bWin, int EKills, int EHeadShots) {
         if (EKills > this.EKills) {
+            this.EKills = EKills;
             PreviewLabs.PlayerPrefs.SetInt(PlayerREKills, EKills);
         }
         PreviewLabs.PlayerPrefs.Flush();
@@ -485,6 +486,8 @@ public class PlayerR {
         // Goes through the deflevel setter, so defensePower is recomputed from the loaded level.
         this.deflevel = PreviewLabs.PlayerPrefs.GetInt(PlayerRLevel, 0);
         this.deflevelUpgrade = PreviewLabs.PlayerPrefs.GetFloat(PlayerRLevelUpgrade, 0);
+        this.level = PreviewLabs.PlayerPrefs.GetInt(PlayerRLevel, 0);
+        this.levelUpgrade = PreviewLabs.PlayerPrefs.GetFloat(PlayerRLevelUpgrade, 0);
         this.CWin = PreviewLabs.PlayerPrefs.GetInt(PlayerRCWin, 0);
         this.CLost = PreviewLabs.PlayerPrefs.GetInt(PlayerRCLost, 0);
         this.CKills = PreviewLabs.PlayerPrefs.GetInt(PlayerRCKills, 0);

@@ -9,6 +9,8 @@ public class ProfileTests
         p.setCoins(777);
         p.setDefense(12.5f);
         p.setDefLevel(4);
+        p.setLevel(4);
+        p.setLevelUpgrade(0.5f);
         p.setCurSelectedMainGun(3);
         p.setCWin(1);
         p.setCLost(2);
@@ -31,11 +33,15 @@ public class ProfileTests
         Game.Start(data: Game.Data);
         PlayerR q = PlayerRManager.player;
         Assert.NotSame(p, q);
-        Assert.Equal((777, 12.5f, 4, 3), (q.coins, q.defense, q.deflevel, q.curSelectedMainGun));
+        Assert.Equal((777, 12.5f, 4, 3, 4, 0.5f), (q.coins, q.defense, q.deflevel, q.curSelectedMainGun, q.level, q.levelUpgrade));
         Assert.Equal((1, 2, 3, 4, 5, 6, 7, 8), (q.CWin, q.CLost, q.CKills, q.CHeadShots, q.EWin, q.ELost, q.EKills, q.EHeadShots));
         Assert.Equal((1, 0, 9, 1, 0, 1, 2, 1), (q.SWin, q.SLost, q.SKills, q.SHeadShots, q.KWin, q.KLost, q.KKills, q.KHeadShots));
         Assert.Equal((true, false, true, 1, 11), (q.bGift1, q.bGift2, q.bGift3, q.rateCount, q.killCount));
         Assert.Equal(("Ann", "p7", "dev", false), (q.name, q.pid, q.devn, q.data));
+        q.setETJ(true, 9, 0);
+        q.setETJ(true, 8, 0);
+        Game.Start(data: Game.Data);
+        Assert.Equal(9, PlayerRManager.player.EKills);
     }
 
     [Fact]
