@@ -480,9 +480,9 @@ public class PlayerR {
 
         // Assigning through defense applies the in-memory offset.
         this.defense = PreviewLabs.PlayerPrefs.GetFloat(PlayerRDefense, 0);
-        this.curSelectedSubGun = PreviewLabs.PlayerPrefs.GetInt(PlayerRCurSelectedGun, 0);
+        this.curSelectedSubGun = PreviewLabs.PlayerPrefs.GetInt(PlayerRCurSelectedSubGun, 0);
         this.curSelectedMainGun = PreviewLabs.PlayerPrefs.GetInt(PlayerRCurSelectedMainGun, 1);
-        this.curSelectedGun = this.curSelectedSubGun = 0;
+        this.curSelectedGun = PreviewLabs.PlayerPrefs.GetInt(PlayerRCurSelectedGun, 0);
         // Goes through the deflevel setter, so defensePower is recomputed from the loaded level.
         this.deflevel = PreviewLabs.PlayerPrefs.GetInt(PlayerRLevel, 0);
         this.deflevelUpgrade = PreviewLabs.PlayerPrefs.GetFloat(PlayerRLevelUpgrade, 0);
