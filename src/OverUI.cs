@@ -184,6 +184,7 @@ public class OverUI : MonoBehaviour {
 			levelObj.SetActive(true);
 			player = PlayerRManager.player;
 			player.setCoins(player.coins + GameManagerR.rewardCoins);
+			player.setSTJ(GameR.gameManager.bWin, GangsterManagerS.gCountKilled_DefaultMode, GangsterManagerS.headshots);
 			level.text = "L" + GangsterManagerS.curSelectLevel;
 			if(GameR.gameManager.bWin){
 				GangsterManagerS.curSelectLevel ++;
