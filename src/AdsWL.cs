@@ -95,7 +95,7 @@ public class AdsWL{
 			}
         }
         catch(Exception e){
-
+			ret = -1;
         }
     }
 
