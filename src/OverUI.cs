@@ -196,9 +196,8 @@ public class OverUI : MonoBehaviour {
 			headShots.text = string.Empty + GangsterQModeManager.headshots;
 			time.text = string.Empty + (int)(Time.time - GangsterQModeManager.playTime);
 			int rewardC = GameManagerR.rewardCoins;
-			// The enum is compared as int. Competitive, Knife and Sniper each record to their own
-			// stats setter.
-			if((int)GameR.modeManager.curMode == (int)GameMode.CompetitiveMode) {
+			// Competitive, Knife and Sniper each record to their own stats setter.
+			if(GameR.modeManager.curMode == GameMode.CompetitiveMode) {
 				reward.text = string.Empty + rewardC;
 				PlayerRManager.player.setCTJ(GameR.gameManager.bWin, GangsterQModeManager.killedCount, GangsterQModeManager.headshots);
 			} else if(GameR.modeManager.curMode == GameMode.SniperMode) {
@@ -217,7 +216,7 @@ public class OverUI : MonoBehaviour {
 				// Accuracy is hits divided by shots. 8/10 = 0.8 gives three stars, 6/10 = 0.6
 				// gives two, and 5/10 = 0.5 gives one, because the middle band excludes 0.5. A win
 				// always earns at least one star.
-				float score = (float)player.shoothited / (float)player.shootCount;
+				float score = (float)player.shoothited / player.shootCount;
 				if (score > 0.7f) {
 					// Stars appear one per second, and ShowCBtn is queued one second after the
 					// last star.
@@ -250,7 +249,7 @@ public class OverUI : MonoBehaviour {
 			level.text = "L:" + ZombieQModeManager.curSelectLevel;
 			if(GameR.gameManager.bWin)
 			{
-				float score = (float)player.shoothited / (float)player.shootCount;
+				float score = (float)player.shoothited / player.shootCount;
 				Debug.Log (player.shoothited);
 				Debug.Log (player.shootCount);
 
@@ -318,7 +317,7 @@ public class OverUI : MonoBehaviour {
 			level.text = "L" + BreakBombModeManager.curSelectLevel;
 			if(GameR.gameManager.bWin)
 			{
-				float score = (float)player.shoothited / (float)player.shootCount;
+				float score = (float)player.shoothited / player.shootCount;
 				Debug.Log (player.shoothited);
 				Debug.Log (player.shootCount);
 
@@ -370,7 +369,7 @@ public class OverUI : MonoBehaviour {
 			level.text = "L" + HostageRescueModeManager.curSelectLevel;
 			if(GameR.gameManager.bWin)
 			{
-				float score = (float)player.shoothited / (float)player.shootCount;
+				float score = (float)player.shoothited / player.shootCount;
 				Debug.Log (player.shoothited);
 				Debug.Log (player.shootCount);
 				
@@ -534,7 +533,7 @@ public class OverUI : MonoBehaviour {
 				// Progress never reaches 1 while activation is held, so 0.9 counts as loaded. The
 				// 0.1 s delay lets the full bar draw before the scene switches.
 				if(GameR.async.progress >= 0.9f || GameR.async.isDone) {
-					base.Invoke("CompleteSlider", 0.1f);
+					Invoke("CompleteSlider", 0.1f);
 					slider.value = 1f;
 				}
 		}

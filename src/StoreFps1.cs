@@ -117,7 +117,7 @@ public class StoreFps1 : MonoBehaviour
 					//此处不需要和排行榜的值对应，所以使用i+1值，其他模式的排行榜需要和关卡值对应起来，所以不能使用i+1
 					if (maxModeLevel < PlayerRManager.player.CWin * 0.3f)
 					{	
-						maxModeLevel = (int)((float)PlayerRManager.player.CWin * 0.3f);
+						maxModeLevel = (int)(PlayerRManager.player.CWin * 0.3f);
 					}
 
 					int level3 = GameR.modeManager.getBombBreakModeLevel(i);
