@@ -87,10 +87,10 @@ public class AdsWL{
 
             ret = rmd.rc;
 			if (rmd.rc == 0) {
-				string sss = rmd.data.ToString();
-				ParseWeaponsXml(sss);
+				string xmlText = rmd.data.ToString();
+				ParseWeaponsXml(xmlText);
 				FileManager fm=new FileManager();
-				fm.SaveNativeFile(System.Text.Encoding.Default.GetBytes(sss), fm.PathForFile("WL.wat"));
+				fm.SaveNativeFile(System.Text.Encoding.Default.GetBytes(xmlText), fm.PathForFile("WL.wat"));
 				GameBtnManager.gameBtnManager.DownloadImg();
 			}
         }

@@ -322,8 +322,8 @@ public class Store : MonoBehaviour {
 
 		    // A result above zero means the purchase went through; only then is the weapon
 		    // unlocked and equipped.
-		    int outid=Shop.Buy(1, wep.price);
-            if (outid > 0)
+		    int buyResult=Shop.Buy(1, wep.price);
+            if (buyResult > 0)
             {
                 wep.setActive(true,false);
                 GameR.weaponManager.EquipeGun(curSWp);
@@ -344,8 +344,8 @@ public class Store : MonoBehaviour {
 			}
 			int needCoin=wep.getClipPrice();
 
-            int outid = Shop.Buy(5, needCoin);
-            if (outid > 0) {
+            int buyResult = Shop.Buy(5, needCoin);
+            if (buyResult > 0) {
                 wep.setClips(wep.clips + 5, false);
                 GameR.gameSoundRes.PlayBuyBullet();
                 ShowWeapon(true);

@@ -120,15 +120,15 @@ public class StoreFps1 : MonoBehaviour
 						maxModeLevel = (int)(PlayerRManager.player.CWin * 0.3f);
 					}
 
-					int level3 = GameR.modeManager.getBombBreakModeLevel(i);
-					if (maxModeLevel < level3)
+					int bombBreakLevel = GameR.modeManager.getBombBreakModeLevel(i);
+					if (maxModeLevel < bombBreakLevel)
 					{
-						maxModeLevel = level3;
+						maxModeLevel = bombBreakLevel;
 					}
-					int level2 = GameR.modeManager.getHostageRescueModeLevel(i);
-					if (maxModeLevel < level2)
+					int hostageRescueLevel = GameR.modeManager.getHostageRescueModeLevel(i);
+					if (maxModeLevel < hostageRescueLevel)
 					{
-						maxModeLevel = level2;
+						maxModeLevel = hostageRescueLevel;
 					}
 				}
 
@@ -640,8 +640,8 @@ public class StoreFps1 : MonoBehaviour
 			{
 				unLock.gameObject.SetActive(true);
 				Transform unLockText = unLock.FindChild("Result");
-				UILabel remainTime = unLockText.GetComponent<UILabel>();
-				remainTime.text = "" + mapR.price;
+				UILabel priceLabel = unLockText.GetComponent<UILabel>();
+				priceLabel.text = "" + mapR.price;
 			}
 		}
 		switch (GameR.modeManager.curMode)
@@ -667,9 +667,9 @@ public class StoreFps1 : MonoBehaviour
 		for (int i = 0; i < levelCount; i++)
 		{
 			// Slot i on page p shows level p * 9 + i + 1 (page 1, slot 2 shows 12).
-			int currtenLevel = curPage * levelCount + i + 1;
+			int currentLevel = curPage * levelCount + i + 1;
 			UILabel numLabel = level.FindChild("Level" + (i + 1)).FindChild("Num1").GetComponent<UILabel>();
-			numLabel.text = "" + (currtenLevel);
+			numLabel.text = "" + (currentLevel);
 
 
 			UISprite levelBg = level.FindChild("Level" + (i + 1)).FindChild("Background").GetComponent<UISprite>();
@@ -692,10 +692,10 @@ public class StoreFps1 : MonoBehaviour
 			UnityEngine.Debug.Log("modelevelmodelevelmodelevelmodelevelmodelevel:" + currentMapLevel);
 			// Levels up to the player's progress are green and show their stars; later ones are
 			// grey with no stars.
-			if (currentMapLevel >= currtenLevel)
+			if (currentMapLevel >= currentLevel)
 			{
 				levelBg.color = new Color(0.219607843f, 1f, 0.219607843f, 0.85882354f);
-				switch (GameR.modeManager.getStars(GameR.modeManager.curMode, GameR.mapManager.curMapIndex - 1, currtenLevel))
+				switch (GameR.modeManager.getStars(GameR.modeManager.curMode, GameR.mapManager.curMapIndex - 1, currentLevel))
 				{
 					case 0:
 						star1.gameObject.SetActive(false);
@@ -772,7 +772,7 @@ public class StoreFps1 : MonoBehaviour
 			}
 			UnityEngine.Debug.Log("curSelectLevelcurSelectLevelcurSelectLevelcurSelectLevel:" + curSelectLevel);
 			// The selected level's colour is set last, so it overrides the unlocked green.
-			if (curSelectLevel == currtenLevel)
+			if (curSelectLevel == currentLevel)
 			{
 				levelBg.color = new Color(1, 0.7490196f, 0, 0.85882354f);
 			}
