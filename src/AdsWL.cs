@@ -88,7 +88,7 @@ public class AdsWL{
             ret = rmd.rc;
 			if (rmd.rc == 0) {
 				string xmlText = rmd.data.ToString();
-				ParseWeaponsXml(xmlText);
+				ParseAdsXml(xmlText);
 				FileManager fm=new FileManager();
 				fm.SaveNativeFile(System.Text.Encoding.Default.GetBytes(xmlText), fm.PathForFile("WL.wat"));
 				GameBtnManager.gameBtnManager.DownloadImg();
@@ -99,7 +99,7 @@ public class AdsWL{
         }
     }
 
-	public void ParseWeaponsXml(string text)
+	public void ParseAdsXml(string text)
     {
 		XmlDocument xml = new XmlDocument();
 		xml.XmlResolver = null;
