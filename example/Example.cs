@@ -216,7 +216,6 @@ public static class Example
         foreach (Transform wp in fps.wpList) {
             Child("Name", wp).gameObject.AddComponent<UILabel>();
             Child("Price", Child("Price", wp)).gameObject.AddComponent<UILabel>();
-            Child("Sprite", wp).gameObject.AddComponent<UISprite>();
             Child("lock", wp);
         }
         for (int i = 1; i <= 4; i++) {

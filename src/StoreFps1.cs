@@ -506,7 +506,6 @@ public class StoreFps1 : MonoBehaviour
 				hPrice.gameObject.SetActive(true);
 			}
 
-			UISprite hIcon = wpList[i].FindChild("Sprite").GetComponent<UISprite>(); ;
 			Transform lockTrans = wpList[i].FindChild("lock");
 			// The "lock" child marks the weapon currently shown, not weapon ownership.
 			if (curWp == i)
